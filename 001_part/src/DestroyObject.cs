@@ -3,6 +3,7 @@ using UnityEngine;
 
 [Serializable]
 public partial class DestroyObject : MonoBehaviour {
+    public float killTime;
 	
 	
 	

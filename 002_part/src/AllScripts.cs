@@ -104,6 +104,7 @@ public class AllScripts : MonoBehaviour
                 IM.SetButtons();
                 if (IAP.IAPremoveAds == 0)
                     aman.RequestBanner();
+                appReady = true;
             }
         }
 

@@ -25,17 +25,21 @@ public class IAPdata : MonoBehaviour {
 		// The purchase handler is only queried while listening is enabled.
 		if(listenForPurchase){
 			if(PurchaseHandler.GoodPurchase){
+				IAPremoveAds = 1;
+				Scripts.SaveInternal();
+				Scripts.LoadIAPData();
+				EndListenForPurchase();
 			}
 		}
 	}
 	
 	public virtual void StartListenForPurchase(){
-	
+		listenForPurchase = true;
 	
 	}
 	
 	public virtual void EndListenForPurchase(){
-	
+		listenForPurchase = false;
 	
 	}
 }

@@ -276,6 +276,7 @@ public class InterfaceManager : MonoBehaviour{
 
 	public virtual void Update () {
 		if (ScriptHub.appReady) DetectSwipe();
+		if (ScriptHub.appReady) WorkSwipe();
 		GameUI();
 	}
 
