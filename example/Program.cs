@@ -34,8 +34,7 @@ public static class Program
 			Engine.Run (number (1));
 			break;
 		case "tap":
-			Vector3 p = Camera.main.WorldToScreenPoint (Engine.Find ("chip" + w[1]).transform.position);
-			Click (p.x, p.y, p.x, p.y);
+			Tap (Engine.Find ("chip" + w[1]));
 			break;
 		case "drag":
 			Click (number (1), number (2), number (3), number (4));
@@ -73,6 +72,13 @@ public static class Program
 		Engine.Frame ();
 		Engine.Release (x2, y2);
 		Engine.Frame ();
+	}
+
+	/// <summary>Presses and releases the mouse over the chip.</summary>
+	public static void Tap (GameObject chip)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint (chip.transform.position);
+		Click (p.x, p.y, p.x, p.y);
 	}
 
 	/// <summary>As an NGUI button does: calls the public method on the scene's script that has it, then runs a frame.</summary>

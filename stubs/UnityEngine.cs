@@ -34,6 +34,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		static readonly List<Routine> routines = new List<Routine> ();
 		static readonly List<GameObject> destroying = new List<GameObject> ();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 		static int frameCount;
 
 		/// <summary>Exceptions thrown by scripts during frames; the engine logs them and goes on.</summary>
@@ -142,7 +143,9 @@ namespace UnityEngine
 		{
 			if (b.gameObject.destroyed || !b.gameObject.activeInHierarchy || (method != "Start" && method != "Awake" && !b.started))
 				return null;
-			MethodInfo m = b.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			MethodInfo m;
+			if (!methods.TryGetValue ((b.GetType (), method), out m))
+				methods[(b.GetType (), method)] = m = b.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			try {
 				return m == null ? null : m.Invoke (b, null);
 			} catch (TargetInvocationException e) {

@@ -84,18 +84,12 @@ public abstract class Driver : IDisposable
 		return game.CM.chips.Where (c => Piece (c).activeSelf).GroupBy (Face).Select (g => g.ToArray ()).ToArray ();
 	}
 
-	protected static void Tap (GameObject chip)
-	{
-		Vector3 p = Camera.main.WorldToScreenPoint (chip.transform.position);
-		Program.Click (p.x, p.y, p.x, p.y);
-	}
-
 	/// <summary>Taps pair after pair, waiting for each comparison, until the board counts as cleared.</summary>
 	protected void ClearBoard (float wait)
 	{
 		foreach (GameObject[] pair in Pairs ().TakeWhile (p => !sim.cleared)) {
-			Tap (pair[0]);
-			Tap (pair[1]);
+			Program.Tap (pair[0]);
+			Program.Tap (pair[1]);
 			Engine.Run (wait);
 		}
 	}

@@ -77,11 +77,11 @@ public class JobTests : Driver
 		ui.PlayMode0 ();
 		Engine.Run (1);
 		GameObject[][] pairs = Pairs ();
-		Tap (pairs[0][0]);
-		Tap (pairs[0][0]);
+		Program.Tap (pairs[0][0]);
+		Program.Tap (pairs[0][0]);
 		Assert.Equal (1, sim.have);
 		string sounds = Output (() => {
-			Tap (pairs[1][0]);
+			Program.Tap (pairs[1][0]);
 			Engine.Run (0.5f);
 		});
 		Assert.Equal ("sound: tap\nsound: fail\n", sounds);
@@ -111,8 +111,8 @@ public class JobTests : Driver
 		ui.PlayMode0 ();
 		Engine.Run (1);
 		GameObject[][] pairs = Pairs ();
-		Tap (pairs[0][0]);
-		Tap (pairs[1][0]);
+		Program.Tap (pairs[0][0]);
+		Program.Tap (pairs[1][0]);
 		Engine.Run (9);
 		Assert.False (ui.timeFail.activeSelf);
 		Engine.Run (1.2f);
@@ -134,8 +134,8 @@ public class JobTests : Driver
 		Assert.Equal ("c1p1", ui.pSprite.spriteName);
 		Assert.Same (game.COLM.C1Atlas, ui.pSprite.atlas);
 		GameObject[][] pairs = Pairs ();
-		Tap (pairs[0][0]);
-		Tap (pairs[1][0]);
+		Program.Tap (pairs[0][0]);
+		Program.Tap (pairs[1][0]);
 		Engine.Run (1);
 		ClearBoard (1);
 		Engine.Run (2);
@@ -386,8 +386,8 @@ public class JobTests : Driver
 		ui.PlayMode0 ();
 		Engine.Run (1);
 		GameObject[] pair = Pairs ()[0];
-		Tap (pair[0]);
-		Tap (pair[1]);
+		Program.Tap (pair[0]);
+		Program.Tap (pair[1]);
 		Engine.Run (0.5f);
 		Assert.Equal (2, Engine.Objects.Count (o => o.name == "matchFX(Clone)"));
 		Engine.Run (1);
