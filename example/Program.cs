@@ -42,6 +42,9 @@ public static class Program
 		case "press":
 			Press (w[1]);
 			break;
+		case "touch":
+			Fingers ((TouchPhase)Enum.Parse (typeof (TouchPhase), w[1]), Enumerable.Range (0, (w.Length - 2) / 2).Select (i => new Vector2 (number (2 + 2 * i), number (3 + 2 * i))).ToArray ());
+			break;
 		case "key":
 			Engine.Key ((KeyCode)Enum.Parse (typeof (KeyCode), w[1]));
 			Engine.Frame ();
@@ -72,6 +75,17 @@ public static class Program
 		Engine.Frame ();
 		Engine.Release (x2, y2);
 		Engine.Frame ();
+	}
+
+	static Vector2[] fingersBefore = new Vector2[0];
+
+	/// <summary>Runs one frame with a finger at each pixel; each has moved since the last touch line (not on Began). Then no finger is down.</summary>
+	static void Fingers (TouchPhase phase, Vector2[] at)
+	{
+		Input.touches = at.Select ((p, i) => new Touch { phase = phase, position = p, deltaPosition = phase == TouchPhase.Began || i >= fingersBefore.Length ? new Vector2 () : p - fingersBefore[i] }).ToArray ();
+		fingersBefore = at;
+		Engine.Frame ();
+		Input.touches = new Touch[0];
 	}
 
 	/// <summary>Presses and releases the mouse over the chip.</summary>

@@ -382,7 +382,18 @@ namespace UnityEngine
 	public sealed class Transform : Component
 	{
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		Quaternion pose = Quaternion.identity;
+
+		/// <summary>A rotation set after a clip replaces the pose that the clip left.</summary>
+		public Quaternion localRotation {
+			get { return pose; }
+			set {
+				pose = value;
+				Animation animation = gameObject.GetComponent<Animation> ();
+				if (animation != null)
+					animation.lastPlayed = null;
+			}
+		}
 
 		public Transform parent {
 			get { return gameObject.parent == null ? null : gameObject.parent.transform; }
@@ -878,7 +889,7 @@ namespace UnityEngine
 		public float length;
 	}
 
-	/// <summary>Plays nothing; it remembers the last clip asked for.</summary>
+	/// <summary>Plays nothing; it remembers the last clip asked for, until a rotation set on its transform replaces that pose.</summary>
 	public sealed class Animation : Component
 	{
 		public AnimationClip clip;

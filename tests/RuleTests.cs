@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -111,5 +112,42 @@ public class RuleTests : Driver
 		Assert.False (ui.mode1PrizePanel.activeSelf);
 		Assert.Equal (0, game.PD.c1prizeNumb);
 		Assert.Equal (0, game.COLM.Column1Prize1Won);
+	}
+
+	[Fact]
+	public void AHardRestartAfterTimeRunsOutOnASingleTapDealsANewBoard ()
+	{
+		Start ();
+		ui.PlayMode0 ();
+		Engine.Run (1);
+		Program.Tap (game.CM.chips[0]);
+		Engine.Run (11);
+		Assert.True (ui.timeFail.activeSelf);
+		ui.HardRestartMode0 ();
+		Engine.Run (1);
+		Assert.Empty (Engine.Errors);
+		Engine.Run (2);
+		Assert.Equal (20, game.CM.chips.Count (c => Piece (c).activeSelf && Face (c) != null));
+		Assert.All (Pairs (), pair => Assert.Equal (2, pair.Length));
+	}
+
+	[Fact]
+	public void LeavingAMode0GameStopsItsClock ()
+	{
+		Start ();
+		ui.PlayMode0 ();
+		Engine.Run (1);
+		Program.Tap (game.CM.chips[0]);
+		ui.StartExitGame ();
+		Engine.Run (1);
+		ui.BeginExitToFront ();
+		Engine.Run (1);
+		ui.PlayMode0 ();
+		Engine.Run (11);
+		Assert.False (ui.timeFail.activeSelf);
+		Assert.Equal (0, game.PD.m0p0);
+		Assert.Equal (0, sim.runtime);
+		Program.Tap (game.CM.chips[0]);
+		Assert.True (sim.runTimer);
 	}
 }

@@ -54,7 +54,7 @@ public class Holder : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The wait is the length of the reference object's clip plus one second. For example, a clip
+	/// The wait is the length of the piece's own clip plus one second. For example, a clip
 	/// of 0.5 s gives 1.5 s before the piece is tagged and hidden.
 	/// </summary>
 	public virtual IEnumerator FinSpin(){
@@ -62,7 +62,7 @@ public class Holder : MonoBehaviour {
 		chip.GetComponent< Animation >().Play("tapIn");
 		// This is set before the yield, so later frames during the wait start no second coroutine.
 		playedFin = true;
-		yield return new WaitForSeconds(Scripts.sim.test2Obj.GetComponent< Animation >().clip.length + 1);
+		yield return new WaitForSeconds(chip.GetComponent< Animation >().clip.length + 1);
 		this.transform.transform.tag = "Finish";
 		chip.SetActive(false);
 			

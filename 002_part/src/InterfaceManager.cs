@@ -434,6 +434,7 @@ public class InterfaceManager : MonoBehaviour{
 		ScriptHub.IM.timeWin.SetActive(false);
 		print("e3");
 		ScriptHub.sim.runtime = 0;
+		ScriptHub.sim.runTimer = false;
 		print("e4");
 		ScriptHub.sim.timeUp = false;
 		print("e5");
