@@ -227,9 +227,11 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
+		/// <summary>An object goes at the frame's end; an asset such as a texture holds nothing to free here.</summary>
 		public static void Destroy (Object obj)
 		{
-			Engine.Destroy ((GameObject)obj);
+			if (obj is GameObject)
+				Engine.Destroy ((GameObject)obj);
 		}
 
 		public static void DontDestroyOnLoad (Object target)
@@ -417,6 +419,11 @@ namespace UnityEngine
 				Quaternion p = parent == null ? Quaternion.identity : parent.rotation;
 				localRotation = new Quaternion (-p.x, -p.y, -p.z, p.w) * value;
 			}
+		}
+
+		public Vector3 eulerAngles {
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler (value.x, value.y, value.z); }
 		}
 
 		public Vector3 localEulerAngles {

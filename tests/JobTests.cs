@@ -49,6 +49,14 @@ public class JobTests : Driver
 		Assert.All (game.CM.chips.GroupBy (Face), g => Assert.Equal (game.CM.funKey, g.Count ()));
 		Assert.All (game.CM.chips, c => Assert.Contains (Face (c), game.CM.bMats));
 		Assert.Equal (10, game.CM.chips.Select (Face).Distinct ().Count ());
+
+		ChipManagerAlt alt = game.core.AddComponent<ChipManagerAlt> ();
+		alt.chips = game.CM.chips;
+		alt.bMats = game.CM.bMats;
+		alt.funKey = game.CM.funKey;
+		alt.AS = game;
+		alt.PreSetUp ();
+		Assert.All (alt.chips.GroupBy (Face), g => Assert.Equal (alt.funKey, g.Count ()));
 	}
 
 	[Fact]
@@ -101,6 +109,7 @@ public class JobTests : Driver
 		ui.RestartMode0 ();
 		Engine.Run (1);
 		Assert.True (sim.boardReady && !sim.cleared && sim.chipCount == 20);
+		Assert.False (ui.mode0NewBestT.activeSelf);
 		Assert.All (game.CM.chips, c => Assert.True (Piece (c).activeSelf));
 	}
 

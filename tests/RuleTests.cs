@@ -71,15 +71,13 @@ public class RuleTests : Driver
 	{
 		Start ();
 		game.PD.theme = 2;
+		game.PD.c2prizeNumb = 20;
+		game.COLM.SetUpPrize ();
+		Assert.Equal ("c2p20", ui.pSprite.spriteName);
+		game.PD.c2prizeNumb = 0;
 		game.COLM.SetUpPrize ();
 		Assert.Equal ("c2p1", ui.pSprite.spriteName);
 		Assert.Same (game.COLM.C2Atlas, ui.pSprite.atlas);
-		game.PD.c2prizeNumb = 20;
-		game.COLM.SetUpPrize ();
-		Assert.Equal (1, game.COLM.ptoShow);
-		game.PD.c2prizeNumb = 19;
-		game.COLM.SetUpPrize ();
-		Assert.Equal ("c2p20", ui.pSprite.spriteName);
 	}
 
 	[Fact]

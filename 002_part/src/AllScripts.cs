@@ -333,6 +333,7 @@ public class AllScripts : MonoBehaviour
 
         // Encode texture into PNG
         byte[] bytes = tex.EncodeToPNG();
+        Destroy(tex);
 
         // Board shots get a "Game" prefix so they don't overwrite menu shots of the same size.
         string lab = string.Empty;

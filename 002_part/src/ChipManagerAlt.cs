@@ -61,12 +61,13 @@ public class ChipManagerAlt : MonoBehaviour
 
 
 	/// <summary>
-	/// Unlike ChipManager, matFunct is not cleared here, so a leftover count carries into the next
+	/// As in ChipManager, matFunct is cleared here, so no leftover count carries into the next
 	/// fill.
 	/// </summary>
 	public virtual void PreSetUp()
 	{
 		chipIndex = 0;
+		matFunct = 0;
 		PopMatsList();
 		GetandPopRandMat();
 		FixTags();
@@ -137,8 +138,6 @@ public class ChipManagerAlt : MonoBehaviour
 				rend.material = matToUse;
 
 				matFunct++;
-				// The check runs before chipIndex goes up, so after the last chip fills it can
-				// still draw a material that is never used.
 				CheckNeedNewMat();
 								
 				chipIndex++;
@@ -151,7 +150,7 @@ public class ChipManagerAlt : MonoBehaviour
 
 	public virtual void CheckNeedNewMat()
 	{
-		if (matFunct == funKey && chipIndex < chips.Length)
+		if (matFunct == funKey && chipIndex + 1 < chips.Length)
 		{
 			GetandPopRandMat();
 			matFunct = 0;

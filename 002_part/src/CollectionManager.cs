@@ -147,8 +147,8 @@ public class CollectionManager : MonoBehaviour {
 		
 		if(onTheme == 1){
 			int thePrize = Scripts.PD.c1prizeNumb;
-			// At a count of 20 nothing is assigned, so ptoShow keeps whatever value it held
-			// before. A theme other than 1 to 3 also leaves it unchanged.
+			// A count of 20 or more, with every prize won, keeps to the last slot, 20. A theme
+			// other than 1 to 3 leaves ptoShow unchanged.
 			if(thePrize == 0)
 				ptoShow = 1;
 				else if(thePrize == 1)
@@ -189,7 +189,8 @@ public class CollectionManager : MonoBehaviour {
 					ptoShow = 19;
 				else if(thePrize == 19)
 					ptoShow = 20;
-				else if(thePrize == 20){
+				else if(thePrize >= 20){
+					ptoShow = 20;
 				}
 		}else if(onTheme == 2){
 			// Same mapping as theme 1, but it reads the second collection's count.
@@ -234,7 +235,8 @@ public class CollectionManager : MonoBehaviour {
 					ptoShow = 19;
 				else if(thePrize == 19)
 					ptoShow = 20;
-				else if(thePrize == 20){
+				else if(thePrize >= 20){
+					ptoShow = 20;
 				}
 		}else if(onTheme == 3){
 			// Same mapping as theme 1, but it reads the third collection's count.
@@ -279,7 +281,8 @@ public class CollectionManager : MonoBehaviour {
 					ptoShow = 19;
 				else if(thePrize == 19)
 					ptoShow = 20;
-				else if(thePrize == 20){
+				else if(thePrize >= 20){
+					ptoShow = 20;
 				}
 		}
 		

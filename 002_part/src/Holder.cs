@@ -27,15 +27,15 @@ public class Holder : MonoBehaviour {
 		if(Scripts.sim.testFlip == true){
 			// While the test flip flag is on, the tray's rotation is overwritten every frame.
 			var yes = 180;
-			var quat = this.transform.rotation;
+			var quat = this.transform.eulerAngles;
 			quat.y = yes;
-			this.transform.rotation = quat;
+			this.transform.eulerAngles = quat;
 		}
 		if(Scripts.sim.testFlip == false){
 			var no = 0;
-			var quat2 = transform.rotation;
+			var quat2 = transform.eulerAngles;
 			quat2.y = no;
-			transform.rotation = quat2;
+			transform.eulerAngles = quat2;
 		}
 		
 		// Plays the finishing animation once the board is cleared.

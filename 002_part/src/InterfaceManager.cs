@@ -539,7 +539,7 @@ public class InterfaceManager : MonoBehaviour{
 		yield return new WaitForSeconds(0.15F);
 		ScriptHub.sim.cleared = false;
 		ScriptHub.sim.boardReady = false;
-		mode1NewBestT.SetActive(false);
+		mode0NewBestT.SetActive(false);
 		ScriptHub.sim.chipCount = 20;
 		ScriptHub.sim.cueMatch = false;
 		ScriptHub.sim.have = 0;
