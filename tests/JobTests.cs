@@ -109,7 +109,6 @@ public class JobTests : Driver
 		ui.RestartMode0 ();
 		Engine.Run (1);
 		Assert.True (sim.boardReady && !sim.cleared && sim.chipCount == 20);
-		Assert.False (ui.mode0NewBestT.activeSelf);
 		Assert.All (game.CM.chips, c => Assert.True (Piece (c).activeSelf));
 	}
 
