@@ -26,16 +26,14 @@ public class Holder : MonoBehaviour {
 		// Flips the Tray for testings sake only.
 		if(Scripts.sim.testFlip == true){
 			// While the test flip flag is on, the tray's rotation is overwritten every frame.
-			var yes = 180;
-			var quat = this.transform.eulerAngles;
-			quat.y = yes;
-			this.transform.eulerAngles = quat;
+			var angles = this.transform.eulerAngles;
+			angles.y = 180;
+			this.transform.eulerAngles = angles;
 		}
 		if(Scripts.sim.testFlip == false){
-			var no = 0;
-			var quat2 = transform.eulerAngles;
-			quat2.y = no;
-			transform.eulerAngles = quat2;
+			var angles2 = transform.eulerAngles;
+			angles2.y = 0;
+			transform.eulerAngles = angles2;
 		}
 		
 		// Plays the finishing animation once the board is cleared.
@@ -63,7 +61,7 @@ public class Holder : MonoBehaviour {
 		// This is set before the yield, so later frames during the wait start no second coroutine.
 		playedFin = true;
 		yield return new WaitForSeconds(chip.GetComponent< Animation >().clip.length + 1);
-		this.transform.transform.tag = "Finish";
+		this.transform.tag = "Finish";
 		chip.SetActive(false);
 			
 	}
@@ -75,27 +73,24 @@ public class Holder : MonoBehaviour {
 	/// </summary>
 	public virtual void ResetChip(){
 
-		this.transform.transform.tag = "Finish";
+		this.transform.tag = "Finish";
 		
-		var resetRot = -90;
 		var qX1 = chip.transform.localRotation;
 		var vX1 = qX1.eulerAngles;
-		vX1.x = resetRot;
+		vX1.x = -90;
 		qX1.eulerAngles = vX1;
 		chip.transform.localRotation = qX1;
 		
 
-		var resetRot2 = 0;
 		var qX2 = chip.transform.localRotation;
 		var vX2 = qX2.eulerAngles;
-		vX2.y = resetRot2;
+		vX2.y = 0;
 		qX2.eulerAngles = vX2;
 		chip.transform.localRotation = qX2;
 		
-		var resetRot3 = 0;
 		var qX3 = chip.transform.localRotation;
 		var vX3 = qX3.eulerAngles;
-		vX3.z = resetRot3;
+		vX3.z = 0;
 		qX3.eulerAngles = vX3;
 		chip.transform.localRotation = qX3;
 	
