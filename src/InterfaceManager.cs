@@ -147,8 +147,7 @@ public class InterfaceManager : MonoBehaviour{
 			mode1Panel.SetActive(false);
 			if (ScriptHub.sim.boardReady) {
 				grids.SetActive(false);
-				float y = 0;
-				mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, y, mList.transform.localPosition.z);
+				mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, 0, mList.transform.localPosition.z);
 				menuQuit.SetActive(true);
 			}
 		} 
@@ -160,15 +159,13 @@ public class InterfaceManager : MonoBehaviour{
 			mode0Panel.SetActive(false);
 			if (ScriptHub.sim.boardReady) {
 				grids.SetActive(false);
-				float y = 0;
-				mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, y, mList.transform.localPosition.z);
+				mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, 0, mList.transform.localPosition.z);
 				menuQuit.SetActive(true);
 			}
 		} 
 
 		if (!ScriptHub.sim.boardReady) {
-			float y = 97;
-			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, y, mList.transform.localPosition.z);
+			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, 97, mList.transform.localPosition.z);
 			menuQuit.SetActive(false);
 		}
 	}
@@ -184,18 +181,15 @@ public class InterfaceManager : MonoBehaviour{
 		if (ScriptHub.sim.mode == 1 && ScriptHub.sim.boardReady) {
 			grids.SetActive(true);
 			mode1Panel.SetActive(true);
-			float y = 0;
-			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, y, mList.transform.localPosition.z);
+			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, 0, mList.transform.localPosition.z);
 		}
 		if (ScriptHub.sim.mode == 0 && ScriptHub.sim.boardReady) {
 			grids.SetActive(true);
 			mode0Panel.SetActive(true);
-			float y = 0;
-			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, y, mList.transform.localPosition.z);
+			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, 0, mList.transform.localPosition.z);
 		}
 		if (!ScriptHub.sim.boardReady) {
-			float y = 97;
-			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, y, mList.transform.localPosition.z);
+			mList.transform.localPosition = new Vector3(mList.transform.localPosition.x, 97, mList.transform.localPosition.z);
 			menuQuit.SetActive(false);
 		}
 	}
@@ -398,14 +392,14 @@ public class InterfaceManager : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// Despite its name, intMinutes holds whole seconds modulo 60. For example, 65.437 formats as
-	/// "05.43", and 9.5 formats as "09.50". Times of a minute or more wrap around.
+	/// intSeconds holds whole seconds modulo 60. For example, 65.437 formats as "05.43", and 9.5
+	/// formats as "09.50". Times of a minute or more wrap around.
 	/// </summary>
 	public virtual void FormatTimeToString () {
-		int intMinutes = Mathf.FloorToInt(floatToFormat % 60);
+		int intSeconds = Mathf.FloorToInt(floatToFormat % 60);
 		int tenths = Mathf.FloorToInt((floatToFormat * 10) % 10);
-		int hundedths = Mathf.FloorToInt((floatToFormat * 100) % 10);
-		formattedTimeString = string.Format("{0:00}.{1}{2}",intMinutes, tenths, hundedths);
+		int hundredths = Mathf.FloorToInt((floatToFormat * 100) % 10);
+		formattedTimeString = string.Format("{0:00}.{1}{2}",intSeconds, tenths, hundredths);
 	}
 
 	/// <summary>
@@ -413,10 +407,10 @@ public class InterfaceManager : MonoBehaviour{
 	/// labels can be shown in the same frame.
 	/// </summary>
 	public virtual void FormatTimeToStringB () {
-		int intMinutes = Mathf.FloorToInt(floatToFormatB % 60);
+		int intSeconds = Mathf.FloorToInt(floatToFormatB % 60);
 		int tenths = Mathf.FloorToInt((floatToFormatB * 10) % 10);
-		int hundedths = Mathf.FloorToInt((floatToFormatB * 100) % 10);
-		formattedTimeStringB = string.Format("{0:00}.{1}{2}",intMinutes, tenths, hundedths);
+		int hundredths = Mathf.FloorToInt((floatToFormatB * 100) % 10);
+		formattedTimeStringB = string.Format("{0:00}.{1}{2}",intSeconds, tenths, hundredths);
 	}
 	
 	public virtual void Quit () {
@@ -891,37 +885,31 @@ public class InterfaceManager : MonoBehaviour{
 				// localEulerAngles reports angles in the 0..360 range, so minPivot and maxPivot
 				// must be set in that range for these comparisons to hold.
 				if (pivot.localEulerAngles.x > minPivot) {
-					float x = pivot.localEulerAngles.x - Mathf.Abs(1.5F);
-					pivot.localEulerAngles = new Vector3(x, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
+					pivot.localEulerAngles = new Vector3(pivot.localEulerAngles.x - 1.5F, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
 				}
 				break;
 			case 2:
-				float x1 = rotator.localEulerAngles.y + rotSpeed;
-				rotator.localEulerAngles = new Vector3(rotator.localEulerAngles.x, x1, rotator.localEulerAngles.z);
+				rotator.localEulerAngles = new Vector3(rotator.localEulerAngles.x, rotator.localEulerAngles.y + rotSpeed, rotator.localEulerAngles.z);
 				break;
 			case 3:
 				if (pivot.localEulerAngles.x < maxPivot) {
-					float x2 = pivot.localEulerAngles.x + Mathf.Abs(1.5F);
-					pivot.localEulerAngles = new Vector3(x2, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
+					pivot.localEulerAngles = new Vector3(pivot.localEulerAngles.x + 1.5F, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
 				}
 				break;
 			case 4:
-				float x3 = rotator.localEulerAngles.y - rotSpeed;
-				rotator.localEulerAngles = new Vector3(rotator.localEulerAngles.x, x3, rotator.localEulerAngles.z);
+				rotator.localEulerAngles = new Vector3(rotator.localEulerAngles.x, rotator.localEulerAngles.y - rotSpeed, rotator.localEulerAngles.z);
 				break;
 			case 5:
 				// On z, maxZoom is the lower bound and minZoom the upper bound. Zoom-in (5) adds
 				// 0.5 while z is at or above maxZoom, and zoom-out (6) subtracts 0.5 while z is at
 				// or below minZoom.
 				if (camZoom.localPosition.z >= maxZoom) {
-					float x4 = camZoom.localPosition.z + Mathf.Abs(0.5F);
-					camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, x4);
+					camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, camZoom.localPosition.z + 0.5F);
 				}
 				break;
 			case 6:
 				if (camZoom.localPosition.z <= minZoom) {
-					float x5 = camZoom.localPosition.z - Mathf.Abs(0.5F);
-					camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, x5);
+					camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, camZoom.localPosition.z - 0.5F);
 				}
 				break;
 			}
@@ -929,20 +917,16 @@ public class InterfaceManager : MonoBehaviour{
 		// The clamps run on every call, even with no swipe, so one step past a limit is pulled
 		// back in the same call.
 		if (pivot.localEulerAngles.x > maxPivot) {
-			float x6 = maxPivot;
-			pivot.localEulerAngles = new Vector3(x6, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
+			pivot.localEulerAngles = new Vector3(maxPivot, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
 		}
 		if (pivot.localEulerAngles.x < minPivot) {
-			float x7 = minPivot;
-			pivot.localEulerAngles = new Vector3(x7, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
+			pivot.localEulerAngles = new Vector3(minPivot, pivot.localEulerAngles.y, pivot.localEulerAngles.z);
 		}
 		if (camZoom.localPosition.z > minZoom) {
-			float x8 = minZoom;
-			camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, x8);
+			camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, minZoom);
 		}
 		if (camZoom.localPosition.z < maxZoom) {
-			float x9 = maxZoom;
-			camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, x9);
+			camZoom.localPosition = new Vector3(camZoom.localPosition.x, camZoom.localPosition.y, maxZoom);
 		}
 	} 
 }

@@ -575,11 +575,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Abs (float f)
-		{
-			return Math.Abs (f);
-		}
-
 		public static int FloorToInt (float f)
 		{
 			return (int)Math.Floor (f);
