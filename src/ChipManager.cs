@@ -100,11 +100,9 @@ public class ChipManager : MonoBehaviour
 	/// </summary>
 	public virtual void GetandPopRandMat()
 	{
-		int tln = matListLength;
-		int tempRand = Random.Range(0, tln);
-		randomMatIndex = tempRand;
-		matToUse = (Material)(theList[tempRand]);
-		theList.RemoveAt(tempRand);
+		randomMatIndex = Random.Range(0, matListLength);
+		matToUse = (Material)(theList[randomMatIndex]);
+		theList.RemoveAt(randomMatIndex);
 		matListLength -= 1;
 	}
 
@@ -134,7 +132,7 @@ public class ChipManager : MonoBehaviour
 
 			if (randomChip.tag != "chip")
 			{
-				chipHolder = randomChip.GetComponentInChildren<Holder>() as Holder;
+				chipHolder = randomChip.GetComponentInChildren<Holder>();
 				rend = chipHolder.matSlot.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
 				rend.material = matToUse;

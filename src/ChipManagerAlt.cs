@@ -132,7 +132,7 @@ public class ChipManagerAlt : MonoBehaviour
 
 			if (randomChip.tag != "chip")
 			{
-				chipHolder = randomChip.GetComponentInChildren<Holder>() as Holder;
+				chipHolder = randomChip.GetComponentInChildren<Holder>();
 				rend = chipHolder.matSlot.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
 				rend.material = matToUse;

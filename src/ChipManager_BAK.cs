@@ -79,7 +79,7 @@ public class ChipManager_BAK : MonoBehaviour
 	{
 		int tempRand = Random.Range(0, theList.length); 
 		matToUse = (Material)(theList[tempRand]);
-		testString = (object)tempRand+" "; 
+		testString = tempRand+" "; 
 		theList.RemoveAt(tempRand);
 	}
 
@@ -97,11 +97,9 @@ public class ChipManager_BAK : MonoBehaviour
 
 			if (rc.tag != "chip")
 			{			
-				Renderer rend = null;
-				Holder HS = null;
-				HS = rc.GetComponentInChildren<Holder>() as Holder;
+				Holder HS = rc.GetComponentInChildren<Holder>();
 
-				rend = HS.matSlot.GetComponentInChildren(typeof(Renderer)) as Renderer;
+				Renderer rend = HS.matSlot.GetComponentInChildren(typeof(Renderer)) as Renderer;
 				rend.material = matToUse;
 
 				matFunct++;
