@@ -19,13 +19,11 @@ public class accel : MonoBehaviour
 	{
 		// Tilt scaled by xmult sets the target; separate velocity fields keep each axis damping
 		// independently.
-		float newX = Mathf.SmoothDamp (transform.position.x, Input.acceleration.x * xmult, ref xVelocity, smoothTime);
 		Vector3 position = transform.position;
-		position.x = newX;
+		position.x = Mathf.SmoothDamp (transform.position.x, Input.acceleration.x * xmult, ref xVelocity, smoothTime);
 		transform.position = position;
-		float newY = Mathf.SmoothDamp (transform.position.y, Input.acceleration.y * ymult, ref yVelocity, smoothTime);
 		position = transform.position;
-		position.y = newY;
+		position.y = Mathf.SmoothDamp (transform.position.y, Input.acceleration.y * ymult, ref yVelocity, smoothTime);
 		transform.position = position;
 	}
 
