@@ -297,7 +297,6 @@ public class Simulation : MonoBehaviour
 			if (Physics.Raycast (ray, out hit)) {
 				newTime = Time.time - starttime;
 				holdObject = hit.transform.gameObject;
-				holdObject.name = hit.transform.gameObject.name;
 				hitPos = hit.point;
 				// Under 0.3 s on the same object is a double click; otherwise single. A fast tap
 				// on a different object matches no branch and keeps the previous type.
